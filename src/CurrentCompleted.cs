@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class CurrentCompleted : MonoBehaviour {
+
+    void Start() {
+
+        var squery = new MadLevelManager.MadLevelQuery();
+        // Counts star_1 to star_3 over ordinary levels of the current group; the second query
+        // counts only enabled ones.
+        int starcount
+          = squery.ForGroup(MadLevelManager.MadLevel.currentGroupName)
+                  .OfLevelType(MadLevelManager.MadLevel.Type.Level)
+                  .SelectProperty("star_1", "star_2", "star_3").CountProperties();
+        int starcequal
+          = new MadLevelManager.MadLevelQuery().ForGroup(MadLevelManager.MadLevel.currentGroupName)
+                  .OfLevelType(MadLevelManager.MadLevel.Type.Level)
+                  .SelectProperty("star_1", "star_2", "star_3").CountEnabled();
+    }
+
+}
