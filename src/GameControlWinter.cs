@@ -117,9 +117,9 @@ public class GameControlWinter : MonoBehaviour {
 		IsComplete=false;
 		
 		startTime=Time.time;		
-		// Time limit in seconds, stored under the level number as key (level 2 reads "2"); 50 when
-		// nothing is saved.
-		topTime=PlayerPrefs.GetInt(currentLevel+"",50);	
+		// Time limit in seconds, stored under 40 plus the level number as key (level 2 reads "42");
+		// 50 when nothing is saved.
+		topTime=PlayerPrefs.GetInt(40+currentLevel+"",50);	
 		
 		
 		// Sizes are authored for Menu.scrWidth x Menu.scrHeight and scaled in place, so this must

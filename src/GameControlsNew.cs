@@ -44,6 +44,8 @@ public class GameControlsNew : MonoBehaviour {
 	void Awake() {
 		
 		game_mode_s=game_mode;
+		// The level select names the chosen level "Level N" or "LevelP4 N".
+		current_level=int.Parse(MadLevelManager.MadLevel.currentLevelName.Split(' ')[1]);
 
 		// Done in Awake so the chosen car is active and named "Car" before any Start looks it up
 		// by name.
