@@ -88,9 +88,9 @@ static class Scene
 	/// <summary>
 	/// The car as the scripts look it up: wheel colliders, visible wheels, lamps and the crash sound.
 	/// </summary>
-	public static GameObject Car ()
+	public static GameObject Car (string name = "Car")
 	{
-		GameObject car = new GameObject ("Car");
+		GameObject car = new GameObject (name);
 		car.AddComponent<Rigidbody> ();
 		car.AddComponent<AudioSource> ();
 		foreach (string wheel in new[] { "FL", "FR", "RL", "RR" }) {
