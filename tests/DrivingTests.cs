@@ -49,7 +49,7 @@ public class DrivingTests
 		Host.Frame ();
 		Assert.Equal (35, rearLeft.brakeTorque);
 		Assert.Equal (0, Lamp ());
-		Scene.AssertNear (-10, frontLeft.steerAngle, 0.3f);
+		Scene.AssertNear (-10, frontLeft.steerAngle);
 		Scene.AssertNear (360 + frontLeft.steerAngle, GameObject.Find ("LWheelFL").transform.localRotation.eulerAngles.y);
 	}
 
