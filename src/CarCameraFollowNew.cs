@@ -115,9 +115,9 @@ public class CarCameraFollowNew : MonoBehaviour {
 			else{
 				
 				height = uheight;
-				// With damping at 0, LerpAngle keeps the starting yaw each step, either the
-				// camera's own or the car's +180.
-				rotationDamping = 0f;
+				// The sign flips on every pass: negative damping holds the yaw through the rear
+				// view (LerpAngle clamps t to 0), and the next pass restores it.
+				rotationDamping = -rotationDamping;
 				
 				if(cameraState){
 					

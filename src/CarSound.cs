@@ -8,6 +8,7 @@ public class CarSound : MonoBehaviour
 	void Start()
 	{
 		if (Menu.soundState) {
+			AudioListener.volume = 1.0f;
 		} else {
 			// Listener volume is global, so this mutes all audio.
 			AudioListener.volume = 0.0f;

@@ -198,7 +198,9 @@ public class GameControlWinter : MonoBehaviour {
 			rTime = 0;
 		}
 		
-		FinishControl ();
+		if (!EndGameState) {
+			FinishControl ();
+		}
 	
 	}
 	

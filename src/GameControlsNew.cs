@@ -200,6 +200,7 @@ public class GameControlsNew : MonoBehaviour {
 					GameObject.Find("Audio_Car_Sound").audio.volume=0;
 				}else{
 					Menu.soundState=true;
+					AudioListener.volume=1;
 					btn_sound.normal.background=sound_on;
 					GameObject.Find("Audio_Crash_Sound").audio.volume=1;
 					GameObject.Find("Audio_Car_Sound").audio.volume=1;

@@ -88,6 +88,11 @@ public class CameraTests
 		Host.Tap (30, 62 + 30);
 		Scene.Frames (400);
 		Scene.AssertNear (1 + 1.5f, camera.position.y);
+
+		// Back in the low view, the camera follows the car's turns again.
+		car.rotation = Quaternion.Euler (0, 30, 0);
+		Scene.Frames (600);
+		AssertBehind (camera, 30);
 	}
 
 	[Fact]

@@ -289,6 +289,21 @@ public class ClassicTests
 	}
 
 	[Fact]
+	public void WinterRoundEndedByACrashStaysLostWhenTheCarThenParks ()
+	{
+		GameControlWinter round = WinterRound ();
+		GameObject.Find ("Car").AddComponent<CarControlWinter> ();
+		Scene.Frames (210);
+		GameObject.Find ("Car").SendMessage ("OnCollisionEnter", new Collision { gameObject = new GameObject ("Barriar") });
+		Park ();
+		Host.Frame ();
+		Assert.False (GameControlWinter.IsComplete);
+		Assert.Equal ("TRY AGAIN", Scene.Drawn (round.gsTry).text);
+		Assert.Equal (0, PlayerPrefs.GetInt ("42d"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("43d"));
+	}
+
+	[Fact]
 	public void WinterEscapeGoesToTheWinterGrid ()
 	{
 		WinterRound ();

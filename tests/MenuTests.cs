@@ -132,12 +132,20 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CarSoundMutesTheListenerWhenSoundIsOff ()
+	public void CarSoundMutesTheListenerWhenSoundIsOffAndRestoresItWhenOn ()
 	{
 		Menu.soundState = false;
 		Scene.Car ();
 		Scene.Add<AudioSource> ("Audio_Car_Sound").gameObject.AddComponent<CarSound> ();
 		Host.Frame ();
 		Assert.Equal (0, AudioListener.volume);
+
+		// The next level, started after sound is turned back on.
+		Host.Clear ();
+		Menu.soundState = true;
+		Scene.Car ();
+		Scene.Add<AudioSource> ("Audio_Car_Sound").gameObject.AddComponent<CarSound> ();
+		Host.Frame ();
+		Assert.Equal (1, AudioListener.volume);
 	}
 }

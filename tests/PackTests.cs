@@ -121,9 +121,12 @@ public class PackTests
 		Assert.False (Menu.soundState);
 		Assert.Equal (0, GameObject.Find ("Audio_Crash_Sound").audio.volume);
 		Assert.Equal (0, GameObject.Find ("Audio_Car_Sound").audio.volume);
+		// As CarSound leaves the listener in a level begun with sound off.
+		AudioListener.volume = 0;
 		Scene.Press (round.btn_sound);
 		Assert.True (Menu.soundState);
 		Assert.Equal (1, GameObject.Find ("Audio_Car_Sound").audio.volume);
+		Assert.Equal (1, AudioListener.volume);
 
 		Scene.Press (round.btn_sr);
 		Assert.Equal (1, Time.timeScale);
