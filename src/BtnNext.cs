@@ -16,20 +16,20 @@ public class BtnNext : MonoBehaviour {
 		GameControlsNew.end_game_state=false;
 		GameControlsNew.complete_game=false;
 		if(level_pack_number == 3){
-			// The name uses the pre-increment value plus one. current_level 5 loads "Level 6" and
-			// becomes 6. The counter stops at 60 here, and at 90 for pack 4.
-			MadLevelManager.MadLevel.currentLevelName = "Level " +(GameControlsNew.current_level + 1);
+			// The name is taken from the counter after its step. current_level 5 loads "Level 6" and
+			// becomes 6. The counter stops at 60 here, and at 90 for pack 4, so the last level plays again.
 			if(GameControlsNew.current_level != 60){
 		       GameControlsNew.current_level++;
 		    }
+			MadLevelManager.MadLevel.currentLevelName = "Level " + GameControlsNew.current_level;
 			Application.LoadLevel(7);
 		}
 		
 		if(level_pack_number == 4){
-			MadLevelManager.MadLevel.currentLevelName = "LevelP4 " +(GameControlsNew.current_level + 1);
 			if(GameControlsNew.current_level != 90){
 		       GameControlsNew.current_level++;
 		    }
+			MadLevelManager.MadLevel.currentLevelName = "LevelP4 " + GameControlsNew.current_level;
 			Application.LoadLevel(8);
 		}
 		

@@ -335,6 +335,7 @@ public class PackTests
 		next.level_pack_number = 3;
 		GameControlsNew.current_level = 60;
 		next.gameObject.SendMessage ("OnClick");
+		Assert.Equal ("Level 60", MadLevel.currentLevelName);
 		Assert.Equal (60, GameControlsNew.current_level);
 	}
 
