@@ -122,14 +122,14 @@ public class CarCameraFollowNew : MonoBehaviour {
 				if(cameraState){
 					
 					cameraState = false;
-					this.transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y - 180, transform.rotation.z);
+					this.transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y - 180, transform.eulerAngles.z);
 					cameraHeightState = false;
 				}
 				
 				else{
 					
 					cameraState = true;
-					this.transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+					this.transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
 				}
 				
 			}	

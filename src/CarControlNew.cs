@@ -160,6 +160,7 @@ public class CarControlNew : MonoBehaviour
 		{
 			transform.position = new Vector3 (-48f, 1.5f, 52f);
 			transform.rotation = Quaternion.Euler (0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			GameControlsNew.end_game_state = true;
 			GameControlsNew.complete_game = false;
 		}

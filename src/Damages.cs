@@ -32,7 +32,7 @@ public class Damages : MonoBehaviour {
 			ratio = w;
 		}
 		//自动调大小位置
-		rect_time = new Rect(Screen.width - 1, 15 * ratio, time_width*ratio, time_height*ratio);
+		rect_time = new Rect(Screen.width - time_width*ratio - 1, 15 * ratio, time_width*ratio, time_height*ratio);
 
 		//the timer:
 		top_time = Time.time + LevelControlNew.times[GameControlsNew.current_level-1]; //counter used to countdown the allowed time

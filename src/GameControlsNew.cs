@@ -109,6 +109,8 @@ public class GameControlsNew : MonoBehaviour {
 			
 			
 			
+			sr_start=false;
+			Time.timeScale=1;
 			// Only modes 3 and 4 have a level-select scene; other modes stay in place.
 			if(game_mode==3){
 			Application.LoadLevel(5);

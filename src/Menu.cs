@@ -107,7 +107,7 @@ public class Menu : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // Application.Quit has no effect in the editor.
-        if (Input.GetKey(KeyCode.Escape)) {
+        if (Input.GetKeyDown(KeyCode.Escape)) {
             Application.Quit();   
         }
     }

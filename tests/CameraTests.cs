@@ -61,8 +61,11 @@ public class CameraTests
 		AssertBehind (camera, 270);
 		AssertLooksAt (camera, target);
 
+		// Leaving the rear view turns the camera back behind the car, with no swing.
 		Host.Tap (30, 30);
-		Scene.Frames (400);
+		Scene.Frames (2);
+		AssertBehind (camera, 90);
+		Scene.Frames (398);
 		Scene.AssertNear (1 + 2.2f, camera.position.y);
 		Scene.AssertNear (90, camera.eulerAngles.y, 1);
 	}
@@ -86,7 +89,9 @@ public class CameraTests
 		Scene.Frames (2);
 		AssertBehind (camera, 270);
 		Host.Tap (30, 62 + 30);
-		Scene.Frames (400);
+		Scene.Frames (2);
+		AssertBehind (camera, 90);
+		Scene.Frames (398);
 		Scene.AssertNear (1 + 1.5f, camera.position.y);
 
 		// Back in the low view, the camera follows the car's turns again.

@@ -58,6 +58,10 @@ public class ClassicTests
 		Host.keys.Add (KeyCode.Escape);
 		Host.Frame ();
 		Assert.Equal (0, Application.loadedLevel);
+		// The menu it opens does not take the same press, still held, as its own to quit.
+		Scene.Add<Menu> ("Menu");
+		Host.Frame ();
+		Assert.False (Application.quitAsked);
 	}
 
 	[Fact]

@@ -150,10 +150,12 @@ public class PackTests
 			Assert.Equal (pack + 2, Application.loadedLevel);
 			Assert.Equal (1, Time.timeScale);
 
-			Level (pack, pack == 3 ? "Level 2" : "LevelP4 2");
+			// Escape leaves a paused round as the levels button does.
+			Scene.Press (Level (pack, pack == 3 ? "Level 2" : "LevelP4 2").btn_sr);
 			Host.keys.Add (KeyCode.Escape);
 			Host.Frame ();
 			Assert.Equal (pack + 2, Application.loadedLevel);
+			Assert.Equal (1, Time.timeScale);
 			Host.keys.Clear ();
 		}
 
@@ -169,6 +171,8 @@ public class PackTests
 		Level (3, "Level 3");
 		GUIStyle timer = GameObject.Find ("Car").GetComponent<Damages> ().gs_time;
 		Assert.Equal ("50", Scene.Drawn (timer).text);
+		Rect rect = Scene.Drawn (timer).rect;
+		Assert.InRange (rect.x, 0, Screen.width - rect.width);
 		Scene.Frames (45);
 		Assert.Equal ("49", Scene.Drawn (timer).text);
 		Scene.Frames (2445);
