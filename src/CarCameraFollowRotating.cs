@@ -6,7 +6,7 @@ using UnityEngine;
 public class CarCameraFollowRotating : MonoBehaviour {
 	
 	private Transform car = null;
-	private float myAngel2 = 0;
+	private float angle = 0;
 	public float height = 3.35f;
 	public float heightDamping = 2f;
 	
@@ -20,7 +20,7 @@ public class CarCameraFollowRotating : MonoBehaviour {
 		float wantedHeight = car.position.y + height ;
 		// Turns at 40 degrees per second, a full turn every 9 seconds. The angle grows without
 		// wrapping.
-		myAngel2 += Time.deltaTime * 40;
+		angle += Time.deltaTime * 40;
 
 		float currentHeight = transform.position.y;
 		
@@ -30,7 +30,7 @@ public class CarCameraFollowRotating : MonoBehaviour {
 		// Set the height
 		transform.position = new Vector3 (transform.position.x,currentHeight,transform.position.z);
 		
-		transform.rotation = Quaternion.Euler(0, myAngel2, 0);
+		transform.rotation = Quaternion.Euler(0, angle, 0);
 	}
 	
 	void OnGUI(){

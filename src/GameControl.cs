@@ -308,8 +308,8 @@ public class GameControl : MonoBehaviour {
 			if(!IsComplete 												&& GUI.Button(starPosition,"TRY AGAIN",gsTry)){} 				//failed - try again message
 			
 			if(	GUI.Button(rect_reklam, "", gs_reklam)){
-				string e = "market://details?id=com.valbedex.nightparking";
-				Application.OpenURL(e);
+				string url = "market://details?id=com.valbedex.nightparking";
+				Application.OpenURL(url);
 			}
 
 			if(	GUI.Button(homePosition, "",gsHome)){

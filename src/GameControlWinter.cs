@@ -206,12 +206,12 @@ public class GameControlWinter : MonoBehaviour {
 	
 	void FinishControl()
 	{
-		// yDistance compares z. The car must be within proxDegree on both ground axes, so the zone
-		// is a square, not a circle.
+		// The car must be within proxDegree on both ground axes, x and z, so the zone is a square,
+		// not a circle.
 		float xDistance=(Mathf.Abs(car.position.x - park.position.x));
-        float yDistance = (Mathf.Abs(car.position.z - park.position.z));
+        float zDistance = (Mathf.Abs(car.position.z - park.position.z));
 
-        if (xDistance < proxDegree && yDistance < proxDegree)
+        if (xDistance < proxDegree && zDistance < proxDegree)
 		{
             // The car must be nearly stopped and at least 4 whole seconds must have passed
             // (topTime - rTime > 3), so a finish cannot register right at the start.

@@ -60,8 +60,8 @@ public partial class LevelControlNew : MonoBehaviour {
 				// number, and the Z and rotation lists need as many entries as X.
 				for(int j =0; j<barriarPozXSplit.Length;j++)
 				{	
-						GameObject clone1 = (GameObject)Instantiate(barriar, new Vector3(-float.Parse(barriarPozXSplit[j]),0,float.Parse(barriarPozZSplit[j])),Quaternion.Euler(0,-float.Parse(barriarRotYSplit[j]),0));
-						clone1.name = "Barriar";
+						GameObject clone = (GameObject)Instantiate(barriar, new Vector3(-float.Parse(barriarPozXSplit[j]),0,float.Parse(barriarPozZSplit[j])),Quaternion.Euler(0,-float.Parse(barriarRotYSplit[j]),0));
+						clone.name = "Barriar";
 				}
 				
 				//item1
@@ -87,8 +87,8 @@ public partial class LevelControlNew : MonoBehaviour {
 				for(int j =0; j<item2PozXSplit.Length;j++)
 				{	
 						if(!item2PozXSplit[j].Equals(string.Empty)){
-								GameObject clone22 = (GameObject)Instantiate(item2, new Vector3(-float.Parse(item2PozXSplit[j]),item2.transform.position.y,float.Parse(item2PozZSplit[j])),Quaternion.Euler(0,float.Parse(item2RotYSplit[j]),0));
-                clone22.name = "Barriar";
+								GameObject clone = (GameObject)Instantiate(item2, new Vector3(-float.Parse(item2PozXSplit[j]),item2.transform.position.y,float.Parse(item2PozZSplit[j])),Quaternion.Euler(0,float.Parse(item2RotYSplit[j]),0));
+                clone.name = "Barriar";
 						}
 				}
 				

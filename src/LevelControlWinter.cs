@@ -31,11 +31,11 @@ public class LevelControlWinter : MonoBehaviour {
     void Start () {
         // GameControlWinter.currentLevel is 1-based. LevelsWinter sets it to 1..40 within this
         // set.
-        string currentLevel = level[GameControlWinter.currentLevel-1];
+        string current_level_data = level[GameControlWinter.currentLevel-1];
         
         // Section order is barriers, item1, item2, item3, car, finish. Inside a section, ':'
         // splits the X, Z and yaw lists, and ',' splits entries.
-        string[] levelArray = currentLevel.Split('-');
+        string[] levelArray = current_level_data.Split('-');
         
         //barriar
         string[] barriarSplit = levelArray[0].Split(':');
@@ -47,8 +47,8 @@ public class LevelControlWinter : MonoBehaviour {
         // FormatException.
         for(int j =0; j<barriarPozXSplit.Length;j++)
         {	
-            GameObject clone1 = (GameObject)Instantiate(barriar, new Vector3(float.Parse(barriarPozXSplit[j]),0,float.Parse(barriarPozZSplit[j])),Quaternion.Euler(0,float.Parse(barriarRotYSplit[j]),0));
-            clone1.name = "Barriar";
+            GameObject clone = (GameObject)Instantiate(barriar, new Vector3(float.Parse(barriarPozXSplit[j]),0,float.Parse(barriarPozZSplit[j])),Quaternion.Euler(0,float.Parse(barriarRotYSplit[j]),0));
+            clone.name = "Barriar";
         }
 
         //item1
@@ -77,8 +77,8 @@ public class LevelControlWinter : MonoBehaviour {
         {
             if (!item2PozXSplit[j].Equals(string.Empty))
             {
-                GameObject clone22 = (GameObject)Instantiate(item2, new Vector3(float.Parse(item2PozXSplit[j]), item2.transform.position.y, float.Parse(item2PozZSplit[j])), Quaternion.Euler(0, float.Parse(item2RotYSplit[j]), 0));
-                clone22.name = "Barriar";
+                GameObject clone = (GameObject)Instantiate(item2, new Vector3(float.Parse(item2PozXSplit[j]), item2.transform.position.y, float.Parse(item2PozZSplit[j])), Quaternion.Euler(0, float.Parse(item2RotYSplit[j]), 0));
+                clone.name = "Barriar";
             }
         }
 
