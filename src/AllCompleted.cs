@@ -17,6 +17,6 @@ public class AllCompleted : MonoBehaviour {
 		
 		UISlider slider = GameObject.Find("Completed").GetComponent<UISlider>();
 		// Share of enabled star properties across all levels. For example, 30 of 90 gives 0.333.
-		slider.value = (float) activeCount / (float) count;
+		slider.value = (float) activeCount / count;
 	}
 }

@@ -55,10 +55,10 @@ public class CarControlWinter : MonoBehaviour
 		vDHeight = vDHeight * Screen.height / Menu.scrHeight;
 		vRWidth = vRWidth * Screen.width / Menu.scrWidth;
 		vRHeight = vRHeight * Screen.height / Menu.scrHeight;
-		pGasPosition = new Rect((float)Screen.width - pGasWidth - 10f, (float)Screen.height - pGasHeight - 10f, pGasWidth, pGasHeight);
-		pBrakePosition = new Rect((float)Screen.width - pGasWidth - 20f - pBrakeWidth, (float)Screen.height - pBrakeHeight - 10f, pBrakeWidth, pBrakeHeight);
-		vDPosition = new Rect((float)Screen.width - vDWidth - 10f, (float)Screen.height - vDHeight - pGasHeight - 30f, vDWidth, vDHeight);
-		vRPosition = new Rect((float)Screen.width - vRWidth - 10f, (float)Screen.height - vRHeight - pGasHeight - 30f, vRWidth, vRHeight);
+		pGasPosition = new Rect(Screen.width - pGasWidth - 10f, Screen.height - pGasHeight - 10f, pGasWidth, pGasHeight);
+		pBrakePosition = new Rect(Screen.width - pGasWidth - 20f - pBrakeWidth, Screen.height - pBrakeHeight - 10f, pBrakeWidth, pBrakeHeight);
+		vDPosition = new Rect(Screen.width - vDWidth - 10f, Screen.height - vDHeight - pGasHeight - 30f, vDWidth, vDHeight);
+		vRPosition = new Rect(Screen.width - vRWidth - 10f, Screen.height - vRHeight - pGasHeight - 30f, vRWidth, vRHeight);
 	}
 
 	private void Update()
@@ -115,7 +115,7 @@ public class CarControlWinter : MonoBehaviour
 			{
 				// Any touch outside the steering wheel strip clears both pedals first; the checks
 				// below then set the flag again for a touch still on a pedal.
-				if (!(touch.position.x > 10f && touch.position.x < (float)SteeringWheelControl.wheelSizeCon + 10f && (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)))
+				if (!(touch.position.x > 10f && touch.position.x < SteeringWheelControl.wheelSizeCon + 10f && (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)))
 				{
 					motor = 0f;
 					brake = 0f;
@@ -125,29 +125,29 @@ public class CarControlWinter : MonoBehaviour
 					// Touch positions count y up from the bottom edge while GUI rects count it
 					// down from the top, so y between 10 and 10 + pGasHeight is the pedal drawn 10
 					// px above the bottom.
-					if (touch.position.x > (float)Screen.width - 10f - pGasWidth && touch.position.x < (float)Screen.width - 10f && touch.position.y > 10f && touch.position.y < 10f + pGasHeight)
+					if (touch.position.x > Screen.width - 10f - pGasWidth && touch.position.x < Screen.width - 10f && touch.position.y > 10f && touch.position.y < 10f + pGasHeight)
 					{
 						motor = 1f;
 					}
 				}
-				if (touch.phase == TouchPhase.Ended && touch.position.x > (float)Screen.width - pGasWidth && touch.position.x < (float)Screen.width - 10f && touch.position.y > 10f && touch.position.y < 10f + pGasHeight)
+				if (touch.phase == TouchPhase.Ended && touch.position.x > Screen.width - pGasWidth && touch.position.x < Screen.width - 10f && touch.position.y > 10f && touch.position.y < 10f + pGasHeight)
 				{
 					motor = 0f;
 				}
 				if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
 				{
-					if (touch.position.x > (float)Screen.width - 20f - pGasWidth - pBrakeWidth && touch.position.x < (float)Screen.width - 10f - pGasWidth)
+					if (touch.position.x > Screen.width - 20f - pGasWidth - pBrakeWidth && touch.position.x < Screen.width - 10f - pGasWidth)
 					{
 						brake = 1f;
 					}
 				}
-				if (touch.phase == TouchPhase.Ended && touch.position.x > (float)Screen.width - 20f - pGasWidth - pBrakeWidth && touch.position.x < (float)Screen.width - 10f - pGasWidth)
+				if (touch.phase == TouchPhase.Ended && touch.position.x > Screen.width - 20f - pGasWidth - pBrakeWidth && touch.position.x < Screen.width - 10f - pGasWidth)
 				{
 					brake = 0f;
 				}
 				// The drive/reverse toggle flips only on Began, so holding the button does not
 				// flip it every frame.
-				if (touch.phase == TouchPhase.Began && touch.position.x > (float)Screen.width - 10f - vDWidth && touch.position.x < (float)Screen.width - 10f && touch.position.y > pGasHeight + 30f && touch.position.y < pGasHeight + vDHeight + 30f)
+				if (touch.phase == TouchPhase.Began && touch.position.x > Screen.width - 10f - vDWidth && touch.position.x < Screen.width - 10f && touch.position.y > pGasHeight + 30f && touch.position.y < pGasHeight + vDHeight + 30f)
 				{
 					if (vState == -1f)
 					{

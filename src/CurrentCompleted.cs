@@ -14,7 +14,7 @@ public class CurrentCompleted : MonoBehaviour {
           = new MadLevelManager.MadLevelQuery().ForGroup(MadLevelManager.MadLevel.currentGroupName)
                   .OfLevelType(MadLevelManager.MadLevel.Type.Level)
                   .SelectProperty("star_1", "star_2", "star_3").CountEnabled();
-        GameObject.Find("Completed").GetComponent<UISlider>().value = (float) activeCount / (float) count;
+        GameObject.Find("Completed").GetComponent<UISlider>().value = (float) activeCount / count;
     }
 
 }

@@ -64,7 +64,7 @@ public class Damages : MonoBehaviour {
 	//GUI function to represent the timer
 	void OnGUI () {
 		GUI.depth = 2;
-		if(	GUI.Button(rect_time, ((int)left_time).ToString() + "",gs_time) ){}
+		if(	GUI.Button(rect_time, ((int)left_time).ToString(),gs_time) ){}
 		
 	}
 	

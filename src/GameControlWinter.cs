@@ -162,8 +162,8 @@ public class GameControlWinter : MonoBehaviour {
 		
         egBackgroundPosition = new Rect(Screen.width/2-egBackgroundWidth/2+5, Screen.height/2-egBackgroundHeight/2, egBackgroundWidth, egBackgroundHeight);
 		// Stars sit three star-heights above screen centre.
-		starPosition = new Rect(Screen.width/2-starWidth/2, Screen.height/2-((3)*starHeight), starWidth, starHeight);
-		rect_reklam=new Rect(Screen.width / 2 - reklam_width / 2,Screen.height/(2.55f),reklam_width, reklam_height);
+		starPosition = new Rect(Screen.width/2-starWidth/2, Screen.height/2-3*starHeight, starWidth, starHeight);
+		rect_reklam=new Rect(Screen.width / 2 - reklam_width / 2,Screen.height/2.55f,reklam_width, reklam_height);
 	}
 	
 	void Update() {
@@ -208,8 +208,8 @@ public class GameControlWinter : MonoBehaviour {
 	{
 		// The car must be within proxDegree on both ground axes, x and z, so the zone is a square,
 		// not a circle.
-		float xDistance=(Mathf.Abs(car.position.x - park.position.x));
-        float zDistance = (Mathf.Abs(car.position.z - park.position.z));
+		float xDistance=Mathf.Abs(car.position.x - park.position.x);
+        float zDistance = Mathf.Abs(car.position.z - park.position.z);
 
         if (xDistance < proxDegree && zDistance < proxDegree)
 		{

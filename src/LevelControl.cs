@@ -46,7 +46,7 @@ public class LevelControl : MonoBehaviour {
 			// An empty x list (section "::") places no objects.
 			if(!item1PozXSplit[i].Equals(string.Empty)){
 				// Item1 and item2 keep the prefab's height; barriers and item3 sit at y 0.
-				GameObject clone=  (GameObject) Instantiate(item1, new Vector3(float.Parse(item1PozXSplit[i]), item1.transform.position.y, float.Parse(item1PozZSplit[i])),Quaternion.Euler(0, float.Parse(item1RotYSplit[i]), 0));	
+				Instantiate(item1, new Vector3(float.Parse(item1PozXSplit[i]), item1.transform.position.y, float.Parse(item1PozZSplit[i])),Quaternion.Euler(0, float.Parse(item1RotYSplit[i]), 0));	
 			}
 		}
 		
@@ -71,7 +71,7 @@ public class LevelControl : MonoBehaviour {
 		string[] item3RotYSplit=item3Split[2].Split(new Char[] { ','});
 		for (int i = 0; i < item3PozXSplit.Length; i++){
 			if(!item3PozXSplit[i].Equals(string.Empty)){
-				GameObject clone=  (GameObject) Instantiate(item3, new Vector3(float.Parse(item3PozXSplit[i]), 0, float.Parse(item3PozZSplit[i])),Quaternion.Euler(0, float.Parse(item3RotYSplit[i]), 0));				
+				Instantiate(item3, new Vector3(float.Parse(item3PozXSplit[i]), 0, float.Parse(item3PozZSplit[i])),Quaternion.Euler(0, float.Parse(item3RotYSplit[i]), 0));				
 					
 			}
 		}

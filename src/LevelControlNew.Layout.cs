@@ -74,7 +74,7 @@ public partial class LevelControlNew : MonoBehaviour {
 				{
 						// Empty X entries are skipped, so a "::" section spawns no pickups.
 						if(!item1PozXSplit[j].Equals(string.Empty)){
-								GameObject clone21 = (GameObject)Instantiate(item1, new Vector3(-float.Parse(item1PozXSplit[j]),item1.transform.position.y,float.Parse(item1PozZSplit[j])),Quaternion.Euler(0,float.Parse(item1RotYSplit[j]),0));
+								Instantiate(item1, new Vector3(-float.Parse(item1PozXSplit[j]),item1.transform.position.y,float.Parse(item1PozZSplit[j])),Quaternion.Euler(0,float.Parse(item1RotYSplit[j]),0));
 						}
 				}
 				
@@ -101,7 +101,7 @@ public partial class LevelControlNew : MonoBehaviour {
 				for(int j =0; j<item3PozXSplit.Length;j++)
 				{	
 						if(!item3PozXSplit[j].Equals(string.Empty)){
-								GameObject clone23 = (GameObject)Instantiate(item3, new Vector3(-float.Parse(item3PozXSplit[j]),0,float.Parse(item3PozZSplit[j])),Quaternion.Euler(0,float.Parse(item3RotYSplit[j]),0));
+								Instantiate(item3, new Vector3(-float.Parse(item3PozXSplit[j]),0,float.Parse(item3PozZSplit[j])),Quaternion.Euler(0,float.Parse(item3RotYSplit[j]),0));
 						}
 				}
     }

@@ -63,7 +63,7 @@ public class LevelControlWinter : MonoBehaviour {
             {
                 // item1 and item2 take their height from the prefab; barriers and item3 sit at y =
                 // 0.
-                GameObject clone21 = (GameObject)Instantiate(item1, new Vector3(float.Parse(item1PozXSplit[j]), item1.transform.position.y, float.Parse(item1PozZSplit[j])), Quaternion.Euler(0, float.Parse(item1RotYSplit[j]), 0));
+                Instantiate(item1, new Vector3(float.Parse(item1PozXSplit[j]), item1.transform.position.y, float.Parse(item1PozZSplit[j])), Quaternion.Euler(0, float.Parse(item1RotYSplit[j]), 0));
             }
         }
 
@@ -92,7 +92,7 @@ public class LevelControlWinter : MonoBehaviour {
         {
             if (!item3PozXSplit[j].Equals(string.Empty))
             {
-                GameObject clone23 = (GameObject)Instantiate(item3, new Vector3(float.Parse(item3PozXSplit[j]), 0, float.Parse(item3PozZSplit[j])), Quaternion.Euler(0, float.Parse(item3RotYSplit[j]), 0));
+                Instantiate(item3, new Vector3(float.Parse(item3PozXSplit[j]), 0, float.Parse(item3PozZSplit[j])), Quaternion.Euler(0, float.Parse(item3RotYSplit[j]), 0));
             }
         }
 				

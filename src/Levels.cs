@@ -74,7 +74,7 @@ public class Levels : MonoBehaviour {
             PlayerPrefs.SetInt("1d", 4); //Açık level artık 4 cü level
         }
         
-        homePosition = new Rect(width / (float)2.0, 65, width, height);
+        homePosition = new Rect(width / 2, 65, width, height);
 
         int j = 0;
 

@@ -71,7 +71,7 @@ public class LevelsWinter : MonoBehaviour {
             PlayerPrefs.SetInt("41d", 4); //Açık level artık 4 cü level
         }
         
-        homePosition = new Rect(width / (float)2.0, 65, width, height);
+        homePosition = new Rect(width / 2, 65, width, height);
 
         int j = 0;
 
