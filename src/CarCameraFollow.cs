@@ -34,8 +34,8 @@ public class CarCameraFollow : MonoBehaviour {
 
 
 		// Scales from an 800x480 layout. 70 on a 1600-wide screen gives 140.
-		cCameraWidth = (cCameraWidth * UnityEngine.Screen.width) / 800;
-		cCameraHeight = (cCameraHeight * UnityEngine.Screen.height) / 480;
+		cCameraWidth = (cCameraWidth * UnityEngine.Screen.width) / Menu.scrWidth;
+		cCameraHeight = (cCameraHeight * UnityEngine.Screen.height) / Menu.scrHeight;
 		
 		cCameraPosition = new Rect(1, 1, cCameraWidth, cCameraHeight);
 		

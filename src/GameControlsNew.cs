@@ -80,7 +80,7 @@ public class GameControlsNew : MonoBehaviour {
 		rect_btn_home=new Rect(1+(3*3)*ratio_w+(btn_width*3)*ratio_w,1,btn_width*ratio_w, btn_height*ratio_h);
 		rect_btn_sound=new Rect(1+(3*4)*ratio_w+(btn_width*4)*ratio_w,1,btn_width*ratio_w, btn_height*ratio_h);
 
-		rect_transparent_bg=new Rect(0,0,800*ratio_w, 480*ratio_h);
+		rect_transparent_bg=new Rect(0,0,Menu.scrWidth*ratio_w, Menu.scrHeight*ratio_h);
 		
 		if(!Menu.soundState){
 			GameObject.Find("Audio_Crash_Sound").audio.volume=0;			

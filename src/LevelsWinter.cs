@@ -28,8 +28,8 @@ public class LevelsWinter : MonoBehaviour {
     private bool startState;
     public Texture2D loadingTexture;
     
-    private float loadingTextureWidth = 800;
-    private float loadingTextureHeight = 480;
+    private float loadingTextureWidth = Menu.scrWidth;
+    private float loadingTextureHeight = Menu.scrHeight;
     
 
     // Use this for initialization
