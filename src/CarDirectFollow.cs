@@ -59,7 +59,7 @@ public class CarDirectFollow : MonoBehaviour
 	public float heightDamping = 2.0f;
 
 	/*
-	 * @fn 카메라 각도 변경을 위해 차량 transform을 테스트
+	 * @fn Follows the car's transform; camera_state sets the view's height and angle
 	 */
 	void FixedUpdate()
 	{

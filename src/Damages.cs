@@ -31,13 +31,13 @@ public class Damages : MonoBehaviour {
 		} else {
 			ratio = w;
 		}
-		//自动调大小位置
+		//scale the size and position
 		rect_time = new Rect(Screen.width - time_width*ratio - 1, 15 * ratio, time_width*ratio, time_height*ratio);
 
 		//the timer:
 		top_time = Time.time + LevelControlNew.times[GameControlsNew.current_level-1]; //counter used to countdown the allowed time
 
-		// 自动调整字体大小
+		// scale the font size
 		int time_size = (int) (gs_time.fontSize * ratio);
 		// These values are written back into gs_time, so every run of Start multiplies whatever
 		// the style holds at that moment.

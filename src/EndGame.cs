@@ -18,7 +18,7 @@ public class EndGame : MonoBehaviour {
 
 	private bool reklamContEs;
 
-	//应用程序结束按钮上一个
+	//counts the end screens that showed an ad
 	private static int reklamCountNew = 1;
 
 	void Start () {

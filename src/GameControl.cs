@@ -89,7 +89,7 @@ public class GameControl : MonoBehaviour {
 	public static bool ReklamLoad;
 
 
-	//startApp 应用头部应用程序结束按钮
+	//StartApp: the end screens counted, and whether this one has shown its ad
 	private static int reklamCountNew;
 	private bool reklamContEs;
 
@@ -167,7 +167,7 @@ public class GameControl : MonoBehaviour {
 
 
 
-		//egeline grafik
+		//end game graphics
 
 		homeWidth = homeWidth * Screen.width/Menu.scrWidth;			
 		homeHeight = homeHeight * Screen.height/Menu.scrHeight;

@@ -333,7 +333,7 @@ public class GameControlWinter : MonoBehaviour {
 			// Saves once per scene. The key is 40 plus the level, summed before concatenation, so
 			// level 2 writes "42d".
 			if(IsComplete && !StateNext){
-				//Degerlendirme
+				//Rating
 				
 				if(IsComplete && rTime < topTime/3 && PlayerPrefs.GetInt(40+currentLevel+"d")!=2 && PlayerPrefs.GetInt(40+currentLevel+"d")!=3){
 					PlayerPrefs.SetInt(40+currentLevel+"d",1);

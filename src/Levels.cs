@@ -71,7 +71,7 @@ public class Levels : MonoBehaviour {
 
         // On first run only level 1 is opened. Existing values are left untouched.
         if (PlayerPrefs.GetInt("1d", 0) == 0) { 
-            PlayerPrefs.SetInt("1d", 4); //Açık level artık 4 cü level
+            PlayerPrefs.SetInt("1d", 4); //4 marks an open level
         }
         
         homePosition = new Rect(width / 2, 65, width, height);

@@ -68,7 +68,7 @@ public class LevelsWinter : MonoBehaviour {
 
         // The first level of this set is key 41, and it opens on the first visit.
         if (PlayerPrefs.GetInt("41d", 0) == 0) { 
-            PlayerPrefs.SetInt("41d", 4); //Açık level artık 4 cü level
+            PlayerPrefs.SetInt("41d", 4); //4 marks an open level
         }
         
         homePosition = new Rect(width / 2, 65, width, height);

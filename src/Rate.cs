@@ -28,7 +28,7 @@ public class Rate : MonoBehaviour {
         btnHeight *= Screen.height / Menu.scrHeight;
 
         // A missing or zero "rate" value makes the prompt eligible.
-        if (PlayerPrefs.GetInt("rate", 0) == 0) { //İlk giriş değeri
+        if (PlayerPrefs.GetInt("rate", 0) == 0) { //first run
             state = true;
         } else {
             state = false;
