@@ -41,14 +41,14 @@ public class UIViewport : MonoBehaviour
                 (p1.x - p0.x) / Screen.width, (p0.y - p1.y) / Screen.height);
             // Orthographic size shrinks with the viewport's height fraction, so on-screen scale
             // stays matched.
-            var aspectRatio = fullSize * rect.height;
+            var size = fullSize * rect.height;
 
             // Assigned only on change, to avoid setting the same rect every frame.
             if (rect != mCam.rect)
                 mCam.rect = rect;
 
-            if (mCam.orthographicSize != aspectRatio)
-                mCam.orthographicSize = aspectRatio;
+            if (mCam.orthographicSize != size)
+                mCam.orthographicSize = size;
         }
     }
 }
